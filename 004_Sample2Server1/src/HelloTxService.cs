@@ -3,7 +3,7 @@ using System.Transactions;
 using System.MessageBus;
 using System.MessageBus.Services;
 
-[DatagramPortType(Namespace="http://samples.example/HelloTx")]
+[DatagramPortType(Namespace="http://pelsarix.com/HelloTx")]
 public class HelloTxService
 {
 	public HelloTxService()

@@ -1,10 +1,10 @@
 using System;
 using System.MessageBus.Services;
 
-[DatagramPortType(Name="Hello",Namespace="http://sample.example/hello")]
+[DatagramPortType(Name="Hello",Namespace="http://pelsarix.com/hello")]
 public class Hello
 {
-  [MessageAttribute(Namespace="http://sample.example/hello")]
+  [MessageAttribute(Namespace="http://pelsarix.com/hello")]
   public class  HelloGreeting : TypedMessage
   {
     private string temp;
@@ -29,7 +29,7 @@ public class Hello
     }
   }
     
-  [MessageAttribute(Namespace="http://sample.example/hello")]
+  [MessageAttribute(Namespace="http://pelsarix.com/hello")]
   public class HelloResponse : TypedMessage
   {
     private string temp;

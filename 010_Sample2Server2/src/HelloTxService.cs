@@ -3,7 +3,7 @@ using System.MessageBus.Services;
 using System.Transactions;
 
 
-[DatagramPortType(Namespace="http://helloservice.example/HelloTx")]
+[DatagramPortType(Namespace="http://pelsarix.com/HelloTx")]
 public class HelloTxService
 {
 	public HelloTxService()

@@ -12,14 +12,14 @@ namespace BAMTest1.OrderProcessWebServices.OrderProcess_ {
     /// SOAP proxy named in WSDLProxyName.
     /// </summary>
     [Serializable]
-    [PortType(Microsoft.XLANGs.BaseTypes.EXLangSAccess.Public, "")]
+    [PortType(Microsoft.XLANGs.BaseTypes.EXLangSAccess.ePublic, "")]
     [PortTypeOperation("OrderRequest", new Type[] {
             typeof(BAMTest1.OrderProcessWebServices.OrderProcess_.OrderRequest_oneway)}, new string[] {
             })]
     [WSDLProxyName(typeof(BAMTest1.OrderProcessWebServices.OrderProcess))]
     public sealed class OrderProcess : Microsoft.BizTalk.XLANGs.BTXEngine.BTXPortBase {
         
-        public static readonly Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = Microsoft.XLANGs.BaseTypes.EXLangSAccess.Public;
+        public static readonly Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = Microsoft.XLANGs.BaseTypes.EXLangSAccess.ePublic;
         
         // A one-way flow with a null response type, so no reply message is expected.
         public static Microsoft.XLANGs.Core.OperationInfo OrderRequest = new Microsoft.XLANGs.Core.OperationInfo("OrderRequest", System.Web.Services.Description.OperationFlow.OneWay, typeof(BAMTest1.OrderProcessWebServices.OrderProcess_.OrderProcess), typeof(BAMTest1.OrderProcessWebServices.OrderProcess_.OrderRequest_oneway), null, new Type[0], new string[0]);

@@ -11,7 +11,7 @@ namespace BAMTest1.OrderProcessWebServices.OrderProcess_ {
     /// schema with root Order.
     /// </summary>
     [Serializable]
-    [MessageType(Microsoft.XLANGs.BaseTypes.EXLangSAccess.Public, Microsoft.XLANGs.BaseTypes.EXLangSMessageInfo.WebMethod, "BAMTest1.OrderProcessWebServices.OrderProcess.OrderRequest", new Type[] {
+    [MessageType(Microsoft.XLANGs.BaseTypes.EXLangSAccess.ePublic, Microsoft.XLANGs.BaseTypes.EXLangSMessageInfo.eWebMethod, "BAMTest1.OrderProcessWebServices.OrderProcess.OrderRequest", new Type[] {
             
             typeof(BAMTest1.OrderProcessWebServices.Reference)}, new string[] {
             "order"}, new Type[] {
