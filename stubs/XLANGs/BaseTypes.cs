@@ -4,13 +4,13 @@ using System;
 
 namespace Microsoft.XLANGs.BaseTypes
 {
-	public enum EXLangSAccess { ePublic, eInternal, ePrivate }
+	public enum EXLangSAccess { ePublic, eInternal }
 	public enum EXLangSMessageInfo { eThirdKind, eWebMethod }
-	public enum SchemaTypeEnum { Document, Property }
-	[Flags] public enum EXLangSParameter { ePort = 1, eImplements = 2, eUses = 4 }
+	public enum SchemaTypeEnum { Document }
+	[Flags] public enum EXLangSParameter { ePort = 1, eImplements = 2 }
 	public enum EXLangSServiceInfo { eNone }
 	public enum EXLangSCallCompensationInfo { eNone }
-	public enum Polarity { implements, uses }
+	public enum Polarity { implements }
 
 	// Attributes the host reads keep their arguments; the others only mark the code.
 	[AttributeUsage(AttributeTargets.Class)]
@@ -71,8 +71,7 @@ namespace Microsoft.XLANGs.BaseTypes
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class WebServiceUrlAttribute : Attribute
 	{
-		public readonly string Url;
-		public WebServiceUrlAttribute(string url) { Url = url; }
+		public WebServiceUrlAttribute(string url) { }
 	}
 
 	public sealed class ServicePortsAttribute : Attribute

@@ -166,7 +166,7 @@ namespace Microsoft.XLANGs.Core
 	public abstract class Context : IStateManager
 	{
 		protected internal Service _service;
-		public bool PrologueCompleted, Committed;
+		public bool PrologueCompleted;
 		readonly ArrayList messages = new ArrayList();
 
 		protected Context(Service svc, string name) { _service = svc; }
@@ -186,7 +186,7 @@ namespace Microsoft.XLANGs.Core
 		public void StartContext(Segment segment, Context child) { child.InitialSegment.Ready = true; }
 		public bool PrepareToPendingCommit(Segment segment) { return true; }
 		public bool CleanupAndPrepareToCommit(Segment segment) { return true; }
-		public void OnCommit() { Committed = true; }
+		public void OnCommit() { }
 		public void Finally() { messages.Clear(); }
 	}
 
@@ -337,12 +337,7 @@ namespace Microsoft.XLANGs.RuntimeTypes
 	public sealed class Location
 	{
 		public readonly string ShapeId;
-		public readonly bool IsStart;
-		public Location(int index, string shapeId, int a, bool isStart)
-		{
-			ShapeId = shapeId;
-			IsStart = isStart;
-		}
+		public Location(int index, string shapeId, int a, bool isStart) { ShapeId = shapeId; }
 	}
 
 	public sealed class EventData

@@ -85,7 +85,7 @@ namespace Microsoft.XLANGs.Core
 			if (doc == null) return null;
 			if (t == typeof(XmlDocument)) return doc.Clone();
 			SchemaAttribute s = (SchemaAttribute)Attribute.GetCustomAttribute(Schema.GetType(), typeof(SchemaAttribute));
-			XmlRootAttribute root = new XmlRootAttribute(Schema.RootNodes[0]);
+			XmlRootAttribute root = new XmlRootAttribute(s.RootElementName);
 			root.Namespace = s.TargetNamespace;
 			return new XmlSerializer(t, root).Deserialize(new XmlNodeReader(doc));
 		}
