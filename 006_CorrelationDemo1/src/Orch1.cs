@@ -370,6 +370,11 @@ namespace CorrelationDemo1
                     // for Operation_2, 2 for Operation_3.
                     if (!this.Port_1.GetMessageId(_ctx0.__subWrapper0.getSubscription((Microsoft.XLANGs.Core.Service)this), segment, context, out handle))
                         return StopConditions.Blocked;
+                    if (_ctx0 != null && _ctx0.__subWrapper0 != null)
+                    {
+                        _ctx0.__subWrapper0.Destroy((Microsoft.XLANGs.Core.Service)this, context);
+                        _ctx0.__subWrapper0 = null;
+                    }
                     if (_ctx1.__Message_1 != null)
                         context.UnrefMessage(_ctx1.__Message_1);
                     _ctx1.__Message_1 = new __messagetype_CorrelationDemo1_OrderRequest("Message_1", _ctx1);

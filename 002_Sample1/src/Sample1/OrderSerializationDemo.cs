@@ -19,9 +19,11 @@ namespace Sample1
 			// Closing flushes the writer; otherwise the file may be incomplete when read.
 			my.Close();
 			
-			// The stream is never closed, so Order.xml stays open until the process exits.
-			FileStream fi = new FileStream("Order.xml", FileMode.Open);
-			Order anotherOrder = (Order) xs.Deserialize(fi);
+			Order anotherOrder;
+			using (FileStream fi = new FileStream("Order.xml", FileMode.Open))
+			{
+				anotherOrder = (Order) xs.Deserialize(fi);
+			}
 			Console.WriteLine(anotherOrder.OrderID);
 			Console.WriteLine(anotherOrder.CustomerName);
 			
