@@ -7,7 +7,7 @@ namespace Enterprise.Tests
     public class BasicsTests
     {
         [Fact]
-        public void J1_Sample1_writes_and_reads_both_order_forms()
+        public void Sample1_writes_and_reads_both_order_forms()
         {
             string dir = Programs.NewFolder();
             using (Programs programs = new Programs())
@@ -29,7 +29,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void J2_rules_example_asserts_a_fact_with_the_given_ID()
+        public void Rules_example_asserts_a_fact_with_the_given_ID()
         {
             using (Programs programs = new Programs())
             {

@@ -11,7 +11,7 @@ namespace Enterprise.Tests
         const string Result = "<Result>Processed</Result><ProductID>P-7</ProductID></ns0:Root>";
 
         [Fact]
-        public void J7_order_gets_a_reply_and_two_correlated_follow_ups_another_OrderID_is_refused()
+        public void Order_gets_a_reply_and_two_correlated_follow_ups_another_OrderID_is_refused()
         {
             string output;
             using (Programs programs = new Programs())

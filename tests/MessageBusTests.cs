@@ -26,7 +26,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void J3_Sample1Client_greets_Sample1Server()
+        public void Sample1Client_greets_Sample1Server()
         {
             using (Programs programs = new Programs())
             {
@@ -44,7 +44,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void J4_Sample2Client_calls_both_servers_in_one_transaction()
+        public void Sample2Client_calls_both_servers_in_one_transaction()
         {
             using (Programs programs = new Programs())
             {

@@ -7,7 +7,7 @@ namespace Enterprise.Tests
     public class ObjectSpacesTests
     {
         [Fact]
-        public void J5_Sample3_inserts_and_deletes_Jamie_and_lists_the_rest()
+        public void Sample3_inserts_and_deletes_Jamie_and_lists_the_rest()
         {
             const string Server = "stubs/SqlServer/bin/Debug/SqlServerStandIn.exe";
             string data = Path.Combine(Programs.NewFolder(), "data.sql");

@@ -19,7 +19,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void J8_Map1_turns_an_OrderRequest_into_a_CompensationRequest()
+        public void Map1_turns_an_OrderRequest_into_a_CompensationRequest()
         {
             using (Programs programs = new Programs())
             {
@@ -30,7 +30,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void J8_branches_no_OrderID_and_a_root_in_another_namespace()
+        public void Map1_with_no_OrderID_or_a_root_in_another_namespace()
         {
             using (Programs programs = new Programs())
             {
@@ -56,7 +56,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void J6_example_sends_the_order_through_the_port_types_proxy()
+        public void BAMTest1_example_sends_the_order_through_the_port_types_proxy()
         {
             string file = Path.Combine(Programs.NewFolder(), "Order.xml");
             File.WriteAllText(file, "<ns0:Order xmlns:ns0=\"http://BAMTest1.OrderSchema\"><OrderID>A-100</OrderID><Amount>250</Amount></ns0:Order>");
@@ -78,7 +78,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void J6_proxy_sends_an_order_asynchronously()
+        public void OrderProcess_proxy_sends_an_order_asynchronously()
         {
             using (Programs programs = new Programs())
             {
