@@ -27,9 +27,9 @@ namespace Sample3
 			//Employee Object의 Delete
 			ObjectSet myEmployeeSet = myOs.GetObjectSet(typeof(Employee), "FirstName='Jamie'");
 
-			foreach (Employee myTable in myEmployeeSet)
+			foreach (Employee employee in myEmployeeSet)
 			{
-				myOs.MarkForDeletion(myTable);
+				myOs.MarkForDeletion(employee);
 			}
 
 			// Deletions marked in the loop reach the database only here, in one call for the whole
@@ -40,9 +40,9 @@ namespace Sample3
 			ObjectReader myReader = myOs.GetObjectReader(typeof(Employee), "");
 
 			// An empty filter string applies no condition, so every mapped Employee row is read.
-			foreach (Employee myTable in myReader)
+			foreach (Employee employee in myReader)
 			{
-				Console.WriteLine(myTable.EmployeeID);
+				Console.WriteLine(employee.EmployeeID);
 			}
 
 			myReader.Close();

@@ -7,24 +7,24 @@ public class Hello
   [MessageAttribute(Namespace="http://pelsarix.com/hello")]
   public class  HelloGreeting : TypedMessage
   {
-    private string temp;
+    private string name;
     /// <summary>
     /// The parameterless constructor lets the bus create an empty message before filling Name.
     /// </summary>
     public HelloGreeting() { }
-    public HelloGreeting(string name) { temp = name; }
+    public HelloGreeting(string name) { this.name = name; }
 
     [MessageBody]
     public string Name
     {
       get
       {
-        return temp;
+        return name;
       }
 
       set
       {
-        temp = value;
+        name = value;
       }
     }
   }
@@ -32,21 +32,21 @@ public class Hello
   [MessageAttribute(Namespace="http://pelsarix.com/hello")]
   public class HelloResponse : TypedMessage
   {
-    private string temp;
+    private string response;
     public HelloResponse() { }
-    public HelloResponse(string response) { temp = response; }
+    public HelloResponse(string response) { this.response = response; }
 
     [MessageBody]
     public string Response
     {
       get
       {
-        return temp;
+        return response;
       }
 
       set
       {
-        temp = value;
+        response = value;
       }
     }
   }

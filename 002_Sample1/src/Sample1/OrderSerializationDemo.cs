@@ -14,10 +14,10 @@ namespace Sample1
 			myOrder.CustomerName = "Jane Sample";
 			
 			XmlSerializer xs = new XmlSerializer(typeof(Order));
-			StreamWriter my = new StreamWriter("Order.xml");
-			xs.Serialize(my, myOrder);
+			StreamWriter myWriter = new StreamWriter("Order.xml");
+			xs.Serialize(myWriter, myOrder);
 			// Closing flushes the writer; otherwise the file may be incomplete when read.
-			my.Close();
+			myWriter.Close();
 			
 			Order anotherOrder;
 			using (FileStream fi = new FileStream("Order.xml", FileMode.Open))
@@ -37,9 +37,9 @@ namespace Sample1
 			myOverride.Add(typeof(Order),"OrderID",myAttributes);	
 			
 			XmlSerializer xsNew = new XmlSerializer(typeof(Order), myOverride);
-			my = new StreamWriter("OrderOverride.xml");
-			xsNew.Serialize(my, myOrder);
-			my.Close();
+			myWriter = new StreamWriter("OrderOverride.xml");
+			xsNew.Serialize(myWriter, myOrder);
+			myWriter.Close();
 		}
 	}
 }
