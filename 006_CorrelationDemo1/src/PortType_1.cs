@@ -23,8 +23,7 @@ namespace CorrelationDemo1 {
         
         // Clone goes through the copy constructor so that the copy keeps the same port type.
         public override Microsoft.XLANGs.Core.PortBase Clone() {
-            PortType_1 p = new PortType_1(this);
-            return p;
+            return new PortType_1(this);
         }
         
         // A new table is built on each read. It keys the static OperationInfo by operation name,

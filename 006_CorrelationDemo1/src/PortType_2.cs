@@ -29,8 +29,7 @@ namespace CorrelationDemo1 {
         // Clone copies through the constructor that takes a PortType_2, which keeps the clone's
         // type.
         public override Microsoft.XLANGs.Core.PortBase Clone() {
-            PortType_2 p = new PortType_2(this);
-            return p;
+            return new PortType_2(this);
         }
         
         // Each name key must equal the name string of its OperationInfo. A new Hashtable is

@@ -40,8 +40,7 @@ namespace TransactionDemo1
 		
 		public override Microsoft.XLANGs.Core.PortBase Clone()
 		{
-			PortType_1 pl =  new PortType_1(this);
-			return pl;
+			return new PortType_1(this);
 		}
 
 		

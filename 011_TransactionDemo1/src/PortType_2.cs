@@ -39,8 +39,7 @@ namespace TransactionDemo1
 		
 		public override Microsoft.XLANGs.Core.PortBase Clone()
 		{
-			PortType_2 pl =  new PortType_2(this);
-			return pl;
+			return new PortType_2(this);
 		}
 
 		

@@ -34,8 +34,7 @@ namespace BAMTest1.OrderProcessWebServices.OrderProcess_ {
         
         // Copies through the copy constructor so the clone keeps this port's state.
         public override Microsoft.XLANGs.Core.PortBase Clone() {
-            BAMTest1.OrderProcessWebServices.OrderProcess_.OrderProcess ret = new BAMTest1.OrderProcessWebServices.OrderProcess_.OrderProcess(this);
-            return ret;
+            return new BAMTest1.OrderProcessWebServices.OrderProcess_.OrderProcess(this);
         }
 
         // Builds a new table on every read, so callers may change it without affecting others.
