@@ -67,7 +67,7 @@ namespace TransactionDemo1
 				// A new one-element array is built on every read, so a caller altering it cannot
 				// change what later reads return.
 				string[] _SrcSchemas = new string[1];
-				_SrcSchemas[0] = @"TransactionDemo1.OrderRequest";
+				_SrcSchemas[0] = _strSrcSchemasList0;
 				return _SrcSchemas;
 			}
 		}
@@ -77,7 +77,7 @@ namespace TransactionDemo1
 			get
 			{
 				string[] _TrgSchemas = new string[1];
-				_TrgSchemas[0] = @"TransactionDemo1.CompensationRequest";
+				_TrgSchemas[0] = _strTrgSchemasList0;
 				return _TrgSchemas;
 			}
 		}
