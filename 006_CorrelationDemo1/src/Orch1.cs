@@ -52,7 +52,7 @@ namespace CorrelationDemo1
         {
             get
             {
-                return _activationSubIds as Guid[];
+                return _activationSubIds;
             }
             set
             {
@@ -276,7 +276,7 @@ namespace CorrelationDemo1
                     context.PrologueCompleted = true;
                     // Index 0 is the only activation subscription, matching the single
                     // StaticSubscription on Operation_1 and HasActivation returning true.
-                    _ctx0.__subWrapper0 = new SubscriptionWrapper(ActivationSubGuids[0], (Microsoft.XLANGs.Core.PortBase)this.Port_1, (Microsoft.XLANGs.Core.Service)this);
+                    _ctx0.__subWrapper0 = new SubscriptionWrapper(ActivationSubGuids[0], this.Port_1, this);
                     if (!PostProgressInc(segment, context, 1))
                         return StopConditions.Paused;
                     // A caller that asked to stop once initialized gets control back here, after
@@ -368,11 +368,11 @@ namespace CorrelationDemo1
                     // subscription created in segment0. The first argument of ReceiveMessage and
                     // SendMessage is the operation's position in _portInfo: 0 for Operation_1, 1
                     // for Operation_2, 2 for Operation_3.
-                    if (!this.Port_1.GetMessageId(_ctx0.__subWrapper0.getSubscription((Microsoft.XLANGs.Core.Service)this), segment, context, out handle))
+                    if (!this.Port_1.GetMessageId(_ctx0.__subWrapper0.getSubscription(this), segment, context, out handle))
                         return StopConditions.Blocked;
                     if (_ctx0 != null && _ctx0.__subWrapper0 != null)
                     {
-                        _ctx0.__subWrapper0.Destroy((Microsoft.XLANGs.Core.Service)this, context);
+                        _ctx0.__subWrapper0.Destroy(this, context);
                         _ctx0.__subWrapper0 = null;
                     }
                     if (_ctx1.__Message_1 != null)
@@ -388,8 +388,8 @@ namespace CorrelationDemo1
                     if (!PreProgressInc(segment, context, 5))
                         return StopConditions.Paused;
                     Microsoft.XLANGs.RuntimeTypes.EventData _EventData0 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Receive);
-                    _EventData0.Messages.Add((object)_ctx1.__Message_1);
-                    _EventData0.PortName = (string)"Port_1";
+                    _EventData0.Messages.Add(_ctx1.__Message_1);
+                    _EventData0.PortName = "Port_1";
                     Tracker.FireEvent(__eventLocations[2], _EventData0, ((Context)_stateMgrs[1]).TrackDataStream);
 
                     if (IsDebugged)
@@ -417,7 +417,7 @@ namespace CorrelationDemo1
                     // receives match on exactly that string, so changing its format breaks the
                     // match.
                     _ctx1.__NewOrderID = Guid.NewGuid();
-                    ((Microsoft.XLANGs.BaseTypes.XLANGMessage)message_ctorResult).SetPropertyValue(typeof(global::CorrelationDemo1.OrderID), _ctx1.__NewOrderID.ToString());
+                    message_ctorResult.SetPropertyValue(typeof(global::CorrelationDemo1.OrderID), _ctx1.__NewOrderID.ToString());
                     if (_ctx1.__Message_2 != null)
                         context.UnrefMessage(_ctx1.__Message_2);
                     _ctx1.__Message_2 = message_ctorResult;
@@ -434,14 +434,14 @@ namespace CorrelationDemo1
                     if (!PreProgressInc(segment, context, 8))
                         return StopConditions.Paused;
                     Microsoft.XLANGs.RuntimeTypes.EventData _EventData1 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Construct);
-                    _EventData1.Messages.Add((object)_ctx1.__Message_2);
-                    _EventData1.Messages.Add((object)_ctx1.__Message_1);
+                    _EventData1.Messages.Add(_ctx1.__Message_2);
+                    _EventData1.Messages.Add(_ctx1.__Message_1);
                     Tracker.FireEvent(__eventLocations[4], _EventData1, ((Context)_stateMgrs[1]).TrackDataStream);
 
                     // Nothing after the first Construct reads Message_1, so it is released once
                     // its tracking event has fired.
                     if (_ctx1 != null && _ctx1.__Message_1 != null) {
-                     ((Microsoft.XLANGs.Core.Context)_ctx1).UnrefMessage((Microsoft.XLANGs.Core.XMessage)_ctx1.__Message_1);
+                     _ctx1.UnrefMessage(_ctx1.__Message_1);
                      _ctx1.__Message_1 = null;
                     }
 
@@ -458,14 +458,14 @@ namespace CorrelationDemo1
                     // out. A follow-up sent right after that response can then find them.
                     // __subWrapper1 feeds the Operation_2 receive and __subWrapper2 the
                     // Operation_3 receive.
-                    _ctx1.__subWrapper1 = new SubscriptionWrapper(1, Guid.Empty, (Microsoft.XLANGs.Core.PortBase)this.Port_1, 1, _ctx0);
-                    _ctx1.__subWrapper2 = new SubscriptionWrapper(1, Guid.Empty, (Microsoft.XLANGs.Core.PortBase)this.Port_1, 2, _ctx0);
+                    _ctx1.__subWrapper1 = new SubscriptionWrapper(1, Guid.Empty, this.Port_1, 1, _ctx0);
+                    _ctx1.__subWrapper2 = new SubscriptionWrapper(1, Guid.Empty, this.Port_1, 2, _ctx0);
 
                     // Correlation_1 holds both follow-up subscriptions. The send in case 10
                     // initializes it from Message_2's OrderID, and both later receives follow it.
-                    _ctx1.__Correlation_1 = new global::Microsoft.XLANGs.Core.Correlation((Microsoft.XLANGs.Core.Service)this, 0, 2);
-                    _ctx1.__Correlation_1.AddSubscription(((Orch1.__Orch1_1)_stateMgrs[1]).__subWrapper1.getSubscription((Microsoft.XLANGs.Core.Service)this), _ctx1);
-                    _ctx1.__Correlation_1.AddSubscription(((Orch1.__Orch1_1)_stateMgrs[1]).__subWrapper2.getSubscription((Microsoft.XLANGs.Core.Service)this), _ctx1);
+                    _ctx1.__Correlation_1 = new global::Microsoft.XLANGs.Core.Correlation(this, 0, 2);
+                    _ctx1.__Correlation_1.AddSubscription(_ctx1.__subWrapper1.getSubscription(this), _ctx1);
+                    _ctx1.__Correlation_1.AddSubscription(_ctx1.__subWrapper2.getSubscription(this), _ctx1);
                     if (IsDebugged)
                         return StopConditions.InBreakpoint;
                     goto case 9;
@@ -501,8 +501,8 @@ namespace CorrelationDemo1
                     if (!PreProgressInc(segment, context, 12))
                         return StopConditions.Paused;
                     Microsoft.XLANGs.RuntimeTypes.EventData _EventData2 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Send);
-                    _EventData2.Messages.Add((object)_ctx1.__Message_2);
-                    _EventData2.PortName = (string)"Port_1";
+                    _EventData2.Messages.Add(_ctx1.__Message_2);
+                    _EventData2.PortName = "Port_1";
                     Tracker.FireEvent(__eventLocations[6], _EventData2, ((Context)_stateMgrs[1]).TrackDataStream);
 
                     if (IsDebugged)
@@ -523,13 +523,13 @@ namespace CorrelationDemo1
                     // Blocks until an Operation_2 message whose OrderID equals this order's value
                     // arrives. _locations[0] belongs to this receive and _locations[1] to the
                     // Operation_3 receive.
-                    if (!this.Port_1.GetMessageId(_ctx1.__subWrapper1.getSubscription((Microsoft.XLANGs.Core.Service)this), segment, context, out handle, _locations[0]))
+                    if (!this.Port_1.GetMessageId(_ctx1.__subWrapper1.getSubscription(this), segment, context, out handle, _locations[0]))
                         return StopConditions.Blocked;
                     // The wrapper is used for this one receive only. It is destroyed and cleared
                     // as soon as its message is taken.
                     if (_ctx1 != null && _ctx1.__subWrapper1 != null)
                     {
-                        _ctx1.__subWrapper1.Destroy((Microsoft.XLANGs.Core.Service)this, context);
+                        _ctx1.__subWrapper1.Destroy(this, context);
                         _ctx1.__subWrapper1 = null;
                     }
                     if (_ctx1.__Message_3 != null)
@@ -546,8 +546,8 @@ namespace CorrelationDemo1
                     if (!PreProgressInc(segment, context, 15))
                         return StopConditions.Paused;
                     Microsoft.XLANGs.RuntimeTypes.EventData _EventData3 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Receive);
-                    _EventData3.Messages.Add((object)_ctx1.__Message_3);
-                    _EventData3.PortName = (string)"Port_1";
+                    _EventData3.Messages.Add(_ctx1.__Message_3);
+                    _EventData3.PortName = "Port_1";
                     Tracker.FireEvent(__eventLocations[8], _EventData3, ((Context)_stateMgrs[1]).TrackDataStream);
 
                     if (IsDebugged)
@@ -567,7 +567,7 @@ namespace CorrelationDemo1
                     __messagetype_CorrelationDemo1_OrderResult message_ctorResult_2 = new __messagetype_CorrelationDemo1_OrderResult("Message_4", _ctx1);
                     // Map2 builds the response from the Operation_2 message.
                     ApplyTransform(typeof(CorrelationDemo1.Map2), new object[] { message_ctorResult_2.part }, new object[] { _ctx1.__Message_3.part });
-                    ((Microsoft.XLANGs.Core.Part)message_ctorResult_2.part).SetDistinguishedField("ProductID", (string)(((Microsoft.XLANGs.Core.Part)_ctx1.__Message_2.part).GetDistinguishedField("ProductID")));
+                    message_ctorResult_2.part.SetDistinguishedField("ProductID", _ctx1.__Message_2.part.GetDistinguishedField("ProductID"));
                     if (_ctx1.__Message_4 != null)
                         context.UnrefMessage(_ctx1.__Message_4);
                     _ctx1.__Message_4 = message_ctorResult_2;
@@ -582,14 +582,14 @@ namespace CorrelationDemo1
                     if (!PreProgressInc(segment, context, 18))
                         return StopConditions.Paused;
                     Microsoft.XLANGs.RuntimeTypes.EventData _EventData4 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Construct);
-                    _EventData4.Messages.Add((object)_ctx1.__Message_4);
-                    _EventData4.Messages.Add((object)_ctx1.__Message_3);
+                    _EventData4.Messages.Add(_ctx1.__Message_4);
+                    _EventData4.Messages.Add(_ctx1.__Message_3);
                     Tracker.FireEvent(__eventLocations[10], _EventData4, ((Context)_stateMgrs[1]).TrackDataStream);
 
                     // Message_3 has no later reader, so it is released after the Construct end
                     // event.
                     if (_ctx1 != null && _ctx1.__Message_3 != null) {
-                     ((Microsoft.XLANGs.Core.Context)_ctx1).UnrefMessage((Microsoft.XLANGs.Core.XMessage)_ctx1.__Message_3);
+                     _ctx1.UnrefMessage(_ctx1.__Message_3);
                      _ctx1.__Message_3 = null;
                     }
 
@@ -633,14 +633,14 @@ namespace CorrelationDemo1
                     if (!PreProgressInc(segment, context, 22))
                         return StopConditions.Paused;
                     Microsoft.XLANGs.RuntimeTypes.EventData _EventData5 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Send);
-                    _EventData5.Messages.Add((object)_ctx1.__Message_4);
-                    _EventData5.PortName = (string)"Port_1";
+                    _EventData5.Messages.Add(_ctx1.__Message_4);
+                    _EventData5.PortName = "Port_1";
                     Tracker.FireEvent(__eventLocations[12], _EventData5, ((Context)_stateMgrs[1]).TrackDataStream);
 
                     // Message_4 is released once its send has been tracked. No later step reads
                     // it.
                     if (_ctx1 != null && _ctx1.__Message_4 != null) {
-                     ((Microsoft.XLANGs.Core.Context)_ctx1).UnrefMessage((Microsoft.XLANGs.Core.XMessage)_ctx1.__Message_4);
+                     _ctx1.UnrefMessage(_ctx1.__Message_4);
                      _ctx1.__Message_4 = null;
                     }
 
@@ -662,11 +662,11 @@ namespace CorrelationDemo1
                     // The second follow-up must carry the same OrderID. Because this case comes
                     // after case 20, it is only reached after the Operation_2 response has been
                     // sent.
-                    if (!this.Port_1.GetMessageId(_ctx1.__subWrapper2.getSubscription((Microsoft.XLANGs.Core.Service)this), segment, context, out handle, _locations[1]))
+                    if (!this.Port_1.GetMessageId(_ctx1.__subWrapper2.getSubscription(this), segment, context, out handle, _locations[1]))
                         return StopConditions.Blocked;
                     if (_ctx1 != null && _ctx1.__subWrapper2 != null)
                     {
-                        _ctx1.__subWrapper2.Destroy((Microsoft.XLANGs.Core.Service)this, context);
+                        _ctx1.__subWrapper2.Destroy(this, context);
                         _ctx1.__subWrapper2 = null;
                     }
                     if (_ctx1.__Message_5 != null)
@@ -690,8 +690,8 @@ namespace CorrelationDemo1
                     if (!PreProgressInc(segment, context, 25))
                         return StopConditions.Paused;
                     Microsoft.XLANGs.RuntimeTypes.EventData _EventData6 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Receive);
-                    _EventData6.Messages.Add((object)_ctx1.__Message_5);
-                    _EventData6.PortName = (string)"Port_1";
+                    _EventData6.Messages.Add(_ctx1.__Message_5);
+                    _EventData6.PortName = "Port_1";
                     Tracker.FireEvent(__eventLocations[14], _EventData6, ((Context)_stateMgrs[1]).TrackDataStream);
 
                     if (IsDebugged)
@@ -712,12 +712,12 @@ namespace CorrelationDemo1
                     // The same map and the same ProductID overwrite as for Message_4, this time
                     // from the Operation_3 message.
                     ApplyTransform(typeof(CorrelationDemo1.Map2), new object[] { message_ctorResult_3.part }, new object[] { _ctx1.__Message_5.part });
-                    ((Microsoft.XLANGs.Core.Part)message_ctorResult_3.part).SetDistinguishedField("ProductID", (string)(((Microsoft.XLANGs.Core.Part)_ctx1.__Message_2.part).GetDistinguishedField("ProductID")));
+                    message_ctorResult_3.part.SetDistinguishedField("ProductID", _ctx1.__Message_2.part.GetDistinguishedField("ProductID"));
 
                     // Message_2 is released only after its ProductID has been read above. Moving
                     // this release before that read would leave no source for the copy.
                     if (_ctx1 != null && _ctx1.__Message_2 != null) {
-                     ((Microsoft.XLANGs.Core.Context)_ctx1).UnrefMessage((Microsoft.XLANGs.Core.XMessage)_ctx1.__Message_2);
+                     _ctx1.UnrefMessage(_ctx1.__Message_2);
                      _ctx1.__Message_2 = null;
                     }
 
@@ -735,12 +735,12 @@ namespace CorrelationDemo1
                     if (!PreProgressInc(segment, context, 28))
                         return StopConditions.Paused;
                     Microsoft.XLANGs.RuntimeTypes.EventData _EventData7 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Construct);
-                    _EventData7.Messages.Add((object)_ctx1.__Message_6);
-                    _EventData7.Messages.Add((object)_ctx1.__Message_5);
+                    _EventData7.Messages.Add(_ctx1.__Message_6);
+                    _EventData7.Messages.Add(_ctx1.__Message_5);
                     Tracker.FireEvent(__eventLocations[16], _EventData7, ((Context)_stateMgrs[1]).TrackDataStream);
 
                     if (_ctx1 != null && _ctx1.__Message_5 != null) {
-                     ((Microsoft.XLANGs.Core.Context)_ctx1).UnrefMessage((Microsoft.XLANGs.Core.XMessage)_ctx1.__Message_5);
+                     _ctx1.UnrefMessage(_ctx1.__Message_5);
                      _ctx1.__Message_5 = null;
                     }
 
@@ -789,12 +789,12 @@ namespace CorrelationDemo1
                     if (!PreProgressInc(segment, context, 32))
                         return StopConditions.Paused;
                     Microsoft.XLANGs.RuntimeTypes.EventData _EventData8 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Send);
-                    _EventData8.Messages.Add((object)_ctx1.__Message_6);
-                    _EventData8.PortName = (string)"Port_1";
+                    _EventData8.Messages.Add(_ctx1.__Message_6);
+                    _EventData8.PortName = "Port_1";
                     Tracker.FireEvent(__eventLocations[18], _EventData8, ((Context)_stateMgrs[1]).TrackDataStream);
 
                     if (_ctx1 != null && _ctx1.__Message_6 != null) {
-                     ((Microsoft.XLANGs.Core.Context)_ctx1).UnrefMessage((Microsoft.XLANGs.Core.XMessage)_ctx1.__Message_6);
+                     _ctx1.UnrefMessage(_ctx1.__Message_6);
                      _ctx1.__Message_6 = null;
                     }
 
